@@ -1,0 +1,9 @@
+// The ENDING scene.
+using UnityEngine;
+
+static class EndingScene
+{
+	public static void Build()
+	{
+	}
+}

@@ -1,0 +1,9 @@
+// The Home scene.
+using UnityEngine;
+
+static class HomeScene
+{
+	public static void Build()
+	{
+	}
+}
