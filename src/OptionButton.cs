@@ -10,6 +10,7 @@ public class OptionButton : MonoBehaviour
     public GameObject soundButton;
     public GameObject endButton;
     public GameObject tyutorealPanel;
+    public SoundController soundController;
 
 
     private bool openFlg;
@@ -100,5 +101,22 @@ public class OptionButton : MonoBehaviour
     {
         tyutorealPanel.SetActive(true);
         tyutorealPanel.GetComponent<TurtorealController>().ShowTexture(0);
+    }
+
+    public void SoundButton()
+    {
+        if (PlayerPrefs.GetString("Sound") == "On")
+        {
+            soundController.BGMPlayer(false);
+            PlayerPrefs.SetString("Sound", "Off");
+            soundButton.GetComponentInChildren<UILabel>().text = "Sound: OFF";
+        }
+        else
+        {
+            PlayerPrefs.SetString("Sound", "On");
+            soundButton.GetComponentInChildren<UILabel>().text = "Sound: ON";
+            soundController.BGMPlayer(true);
+        }
+        PlayerPrefs.Save();
     }
 }

@@ -73,12 +73,13 @@ public class StateController : MonoBehaviour {
 				//-----------------------------------
 					StartTextObj.SetActive(true);
 					
+					GetState.GetDeckData();
 					GetState.GetPlayerState();
 					GetState.GetEnemyData();		
 					break;
 
 				case GlobalParam.STEP.GAME:
-
+					GameObject.FindWithTag("BattleController").GetComponent<BattleController>().TrunStart();
 						
 					break;
 

@@ -49,4 +49,16 @@ static class Make
 		return box;
 	}
 
+	// The object tagged SoundController: sound effect n is the clip names[n], and the music "bgm".
+	public static SoundController Sound(params string[] names)
+	{
+		GameObject go = Object("SoundController", null);
+		go.tag = "SoundController";
+		var sound = go.AddComponent<SoundController>();
+		sound.soundEffectSource = go.AddComponent<AudioSource>();
+		sound.bgmSource = go.AddComponent<AudioSource>();
+		sound.bgmSource.clip = new AudioClip("bgm");
+		sound.soundEffects = System.Array.ConvertAll(names, n => new AudioClip(n));
+		return sound;
+	}
 }

@@ -35,6 +35,8 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Cos(float f) { return (float)System.Math.Cos(f); }
+
+		public static int Min(int a, int b) { return System.Math.Min(a, b); }
 	}
 
 	public static class Random
