@@ -9,7 +9,7 @@ namespace UnityEngine
 		public float pixelHeight = 960;
 
 		Vector3 origin { get { return gameObject != null ? transform.position : Vector3.zero; } }
-		float unitPixels { get { return pixelHeight / 2 / orthographicSize; } }
+		internal float unitPixels { get { return pixelHeight / 2 / orthographicSize; } }
 
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{
