@@ -15,6 +15,11 @@ public class DeckWindow : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {		
+		if(Application.systemLanguage.ToString() !="Japanese"){
+			GlobalParam.langage=1;
+		}
+		GetState.GetDeckData ();
+		GlobalParam.Gold = PlayerPrefs.GetInt ("Gold");
 		GenerateCardPlate ();
 	}
 	
