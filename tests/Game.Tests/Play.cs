@@ -2,6 +2,7 @@
 // screen printed.
 using System;
 using System.IO;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -20,7 +21,7 @@ static class Play
 		File.WriteAllLines(Prefs, saved);
 		Environment.SetEnvironmentVariable("PLAYERPREFS", Prefs);
 		Environment.SetEnvironmentVariable("LANG", lang);
-		typeof(GlobalParam).TypeInitializer.Invoke(null, null);
+		ResetGlobalParam();
 		var screen = new StringWriter();
 		Sounds = new StringWriter();
 		Engine.Out = screen;
@@ -30,6 +31,15 @@ static class Play
 		Engine.LoadScene(scene);
 		Engine.Run(new StringReader(input));
 		return screen.ToString();
+	}
+
+	// A fresh start of the program: GlobalParam's initial values, by running its static initializer again.
+	public static void ResetGlobalParam()
+	{
+		var reset = new DynamicMethod("reset", null, Type.EmptyTypes, typeof(GlobalParam).Module, true);
+		reset.GetILGenerator().Emit(OpCodes.Call, typeof(GlobalParam).TypeInitializer);
+		reset.GetILGenerator().Emit(OpCodes.Ret);
+		reset.Invoke(null, null);
 	}
 
 	// Runs more input in the scene that is loaded, and returns what the screen printed meanwhile.
