@@ -45,14 +45,14 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void TouchingAHandCardGrowsItAndShowsItsDataUntilLetGo()
+	public void TouchingAHandCardOfTheSavedDeckGrowsItAndShowsItsDataUntilLetGo()
 	{
-		Play.Run("Battle", "wait 4", 0, "en_US.UTF-8", NoTutorial);
+		Play.Run("Battle", "wait 4", 0, "en_US.UTF-8", NoTutorial, "PlayerDecks\tTrue", "PlayerDeck0\t27");
 		GameObject first = GameObject.FindWithTag("ChooseCard");
 
 		string screen = Play.More("down 104 120");
 		Assert.Equal(1.5f, first.transform.localScale.x);
-		Assert.Contains("show CardWindow\nInfoName: \"Fencer\"\nInfoRow: \"Vanguard\"\nInfoATK: \"1\"\nInfoLIFE: \"4\"\nInfoACT: \"1\"\nInfoCost: \"1\"\nInfoSkillName: \"Early blow\"", screen);
+		Assert.Contains("show CardWindow\nInfoName: \"Daemon\"\nInfoRow: \"Vanguard\"\nInfoATK: \"3\"\nInfoLIFE: \"5\"\nInfoACT: \"1\"\nInfoCost: \"2\"\nInfoSkillName: \"None\"", screen);
 
 		screen = Play.More("up");
 		Assert.Equal(1f, first.transform.localScale.x);
@@ -274,5 +274,92 @@ public class BattleTests
 		Assert.Contains("scene Home", Play.More("click HomeButton"));
 		Assert.Equal("1", Play.Saved("Gold"));
 		Assert.Null(Play.Saved("MissonCler0"));
+	}
+
+	static string Pages(int n) { return string.Concat(System.Linq.Enumerable.Repeat("click PageNextButton\n", n)) + "click PageStartButton"; }
+
+	[Fact]
+	public void AFreshSaveGivesOneTutorialBattle()
+	{
+		string screen = Play.Run("Battle", "wait 4", 0, "en_US.UTF-8");
+		Assert.Contains("TutorialPage: [TE0]", screen);
+		Assert.DoesNotContain("NextButton", screen);
+		Assert.DoesNotContain("OptionIcon", screen);
+		Assert.False(GlobalParam.PlayableFlg);
+		Assert.Contains("TutorialPage: [TE1]\nshow PageBackButton", Play.More("click PageNextButton"));
+		Assert.Contains("TutorialPage: [TE0]\nhide PageBackButton", Play.More("click PageBackButton"));
+		Assert.Contains("hide TutorialPage", Play.More(Pages(2)));
+		Assert.True(GlobalParam.PlayableFlg);
+
+		Assert.Contains("show TutorialHand(Clone)", Play.More("down 104 120\nmove 110 120"));
+		screen = Play.More("move 104 400\nup");
+		foreach (string shown in new[] { "show NextButton", "show NextButtonHand", "TutorialPage: [TE3]" })
+			Assert.Contains(shown, screen);
+		Play.More(Pages(1));
+		screen = Play.More("click NextButton\nwait 3");
+		Assert.Contains("hide NextButtonHand", screen);
+		Assert.Contains("TutorialPage: [TE5]", screen);
+		Assert.False(GlobalParam.PlayableFlg);
+		Play.More(Pages(1));
+
+		GlobalParam.EnemyNowLife = 0;
+		Assert.Contains("TutorialPage: [TE7]", Play.More("wait 10"));
+		Assert.DoesNotContain("scene", Play.More("click HomeButton"));
+		Play.More(Pages(1));
+		Assert.Equal("END", Play.Saved("trutreal"));
+		Assert.Contains("scene Home", Play.More("click HomeButton"));
+
+		screen = Play.Run("Battle", "wait 4", 0, "en_US.UTF-8", System.IO.File.ReadAllLines(Play.Prefs));
+		Assert.DoesNotContain("TutorialPage", screen);
+		Assert.Contains("OptionIcon: [option]", screen);
+		Assert.True(GlobalParam.PlayableFlg);
+	}
+
+	[Fact]
+	public void TheOptionMenuHoldsPlayShowsEveryHelpPageAndEndsTheBattle()
+	{
+		Play.Run("Battle", "wait 4", 0, "en_US.UTF-8", NoTutorial);
+		Assert.Contains("show OptionWindow", Play.More("click OptionIcon"));
+		Assert.False(GlobalParam.PlayableFlg);
+
+		string screen = Play.More("click HelpButton\n" + Pages(8));
+		Assert.Contains("TutorialPage: [TE0]", screen);
+		Assert.Contains("TutorialPage: [TE8]\nshow PageStartButton", screen);
+		Assert.Contains("hide TutorialPage", screen);
+
+		Assert.Contains("hide OptionWindow", Play.More("click OptionIcon\nwait 0.6"));
+		Assert.True(GlobalParam.PlayableFlg);
+		Assert.Contains("scene Home", Play.More("click OptionIcon\nclick EndButton"));
+	}
+
+	[Fact]
+	public void TheSoundButtonSwitchesAndSavesTheSoundOfTheGame()
+	{
+		Play.Run("Battle", "wait 4", 5, "en_US.UTF-8", NoTutorial, "Sound\tOn");
+		Assert.Contains("SoundLabel: \"Sound: OFF\"", Play.More("click OptionIcon\nclick SoundButton\nclick OptionIcon\nwait 0.6"));
+		Assert.Equal("Off", Play.Saved("Sound"));
+		Play.More("down 104 120\nmove 104 400\nup");
+		Assert.DoesNotContain("sound summon", Play.Sounds.ToString());
+		Assert.EndsWith("sound stop bgm\n", Play.Sounds.ToString());
+
+		Assert.Contains("SoundLabel: \"Sound: ON\"", Play.More("click OptionIcon\nclick SoundButton\nclick OptionIcon\nwait 0.6"));
+		Assert.Equal("On", Play.Saved("Sound"));
+		Play.More("down 104 120\nmove 104 400\nup");
+		Assert.EndsWith("sound bgm\nsound summon\n", Play.Sounds.ToString());
+		Assert.NotNull(GlobalParam.PlayerCardPos[1]);
+	}
+
+	[Fact]
+	public void FixedLabelsShowTheTextOfTheSystemLanguage()
+	{
+		string screen = Play.Run("Battle", "wait 4", 0, "en_US.UTF-8", NoTutorial);
+		Assert.Contains("NextLabel: \"Next\"", screen);
+		Assert.Contains("Name: \"Fencer\"", screen);
+		Assert.DoesNotContain("ターン終了", screen);
+
+		screen = Play.Run("Battle", "wait 4", 0, "ja_JP.UTF-8", NoTutorial);
+		Assert.Contains("NextLabel: \"ターン終了\"", screen);
+		Assert.Contains("Name: \"フェンサー\"", screen);
+		Assert.DoesNotContain("\"Next\"", screen);
 	}
 }
