@@ -57,7 +57,7 @@ namespace UnityEngine
 
 		static GameObject CopyHierarchy(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject(source.name, true) { tag = source.tag, activeSelf = source.activeSelf };
+			var go = new GameObject(source.name) { tag = source.tag, activeSelf = source.activeSelf };
 			go.transform.mParent = parent;
 			parent?.children.Add(go.transform);
 			map[source] = go;
@@ -65,7 +65,6 @@ namespace UnityEngine
 			foreach (Component c in source.components)
 				if (!(c is Transform))
 					map[c] = go.Attach((Component)Activator.CreateInstance(c.GetType(), true));
-			Engine.Register(go);
 			foreach (Transform child in source.transform.children)
 				CopyHierarchy(child.gameObject, go.transform, map);
 			return go;
@@ -122,15 +121,11 @@ namespace UnityEngine
 
 		public override string name { get { return mName; } set { mName = value; } }
 
-		public GameObject(string name) : this(name, false)
-		{
-			Engine.Register(this);
-		}
-
-		internal GameObject(string name, bool copy)
+		public GameObject(string name)
 		{
 			mName = name;
 			transform = (Transform)Attach(new Transform());
+			Engine.Register(this);
 		}
 
 		internal bool inScene
