@@ -69,11 +69,12 @@ public class BattleController : MonoBehaviour {
 		tyutorealPanel.ShowTexture(page);
 	}
 
+	//チュートリアルのラウンド後だけプレイを戻す（ヘルプはオプションを閉じた時）
 	public void TyutorealButton(){
-		GlobalParam.ShowTyutorealFlg = false;
-		if(GlobalParam.nowStep == GlobalParam.STEP.GAME){
+		if(GlobalParam.ShowTyutorealFlg && GlobalParam.nowStep == GlobalParam.STEP.GAME){
 			GlobalParam.PlayableFlg = true;
 		}
+		GlobalParam.ShowTyutorealFlg = false;
 	}
 
 	//Nextボタン ターン終了

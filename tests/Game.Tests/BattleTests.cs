@@ -274,6 +274,12 @@ public class BattleTests
 		Assert.Contains("scene Home", Play.More("click HomeButton"));
 		Assert.Equal("1", Play.Saved("Gold"));
 		Assert.Null(Play.Saved("MissonCler0"));
+
+		Open(0, "PlayerLevel\t20");
+		GlobalParam.PlayerNowLife = 3;
+		Put(27, 0, true);
+		Assert.Contains("ExpText: \"MAX\"", Play.More("click NextButton\nwait 12"));
+		Assert.Contains("scene Home", Play.More("click HomeButton"));
 	}
 
 	static string Pages(int n) { return string.Concat(System.Linq.Enumerable.Repeat("click PageNextButton\n", n)) + "click PageStartButton"; }
@@ -326,6 +332,7 @@ public class BattleTests
 		Assert.Contains("TutorialPage: [TE0]", screen);
 		Assert.Contains("TutorialPage: [TE8]\nshow PageStartButton", screen);
 		Assert.Contains("hide TutorialPage", screen);
+		Assert.DoesNotContain("hide NextButton", Play.More("click NextButton"));
 
 		Assert.Contains("hide OptionWindow", Play.More("click OptionIcon\nwait 0.6"));
 		Assert.True(GlobalParam.PlayableFlg);
