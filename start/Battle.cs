@@ -233,7 +233,7 @@ static class BattleScene
 		result.levelUpObj = Make.Label("LevelUp", board, 0, -0.3f, "LEVEL UP!").gameObject;
 		result.levelUpObj.SetActive(false);
 		result.subButton = Make.Object("ResultButtons", board, 0, -0.5f, false);
-		Make.Label("HomeLabel", Make.Button("HomeButton", result.subButton, -0.2f, 0, result, "HomeButton"), 0, 0, "ホーム", "Home");
+		Make.Label("HomeLabel", Make.Button("HomeButton", board, -0.2f, -0.5f, result, "HomeButton"), 0, 0, "ホーム", "Home");
 		Make.Label("MoreGamesLabel", Make.Button("MoreGamesButton", result.subButton, 0.2f, 0, result, "MoreGame"), 0, 0, "他のゲーム", "More games");
 		result.DetelWindow = Make.Object("DetelWindow", board, 0, 0, false);
 		Make.Label("DetelText", result.DetelWindow, 0, 0, "新しいステージが開放されました", "New stages are open");
