@@ -73,10 +73,10 @@ public class SocialWindow : MonoBehaviour
 								break;
 						}
 						if (GlobalParam.langage == 0) {
-								text = postTextJp + postHushJP;
+								text = (rare == 2 || rare == 3 ? text : postTextJp) + postHushJP;
 								SocialConector.PostMessage (SocialConector.ServiceType.Twitter, text, postURL);
 						} else {
-								text = postTextEn + postHushEN;
+								text = (rare == 2 || rare == 3 ? text : postTextEn) + postHushEN;
 								SocialConector.PostMessage (SocialConector.ServiceType.Twitter, text, postURLEn);
 						}
 		
@@ -102,28 +102,26 @@ public class SocialWindow : MonoBehaviour
 						case 2:
 				
 								if (GlobalParam.langage == 0) {
-										// This writes into the field itself, so the card text
-										// stays in place for later posts from this component.
-										postTextJp = "スーパーレアカード [" + cardName + "] ゲット！";
+										text = "スーパーレアカード [" + cardName + "] ゲット！";
 								} else {
-										postTextEn = "Getting Super Rare Card [" + cardName + "]!";
+										text = "Getting Super Rare Card [" + cardName + "]!";
 								}
 				
 								break;
 			
 						case 3:
 								if (GlobalParam.langage == 0) {
-										postTextJp = "ウルトラレアカード [" + cardName + "] ゲット！";
+										text = "ウルトラレアカード [" + cardName + "] ゲット！";
 								} else {
-										postTextEn = "Getting Ultra Rare Card [" + cardName + "]!";
+										text = "Getting Ultra Rare Card [" + cardName + "]!";
 								}
 								break;
 						}
 						if (GlobalParam.langage == 0) {
-								text = postTextJp + postHushJP;
+								text = (rare == 2 || rare == 3 ? text : postTextJp) + postHushJP;
 								SocialConector.PostMessage (SocialConector.ServiceType.Twitter, text, postURL);
 						} else {
-								text = postTextEn + postHushEN;
+								text = (rare == 2 || rare == 3 ? text : postTextEn) + postHushEN;
 								SocialConector.PostMessage (SocialConector.ServiceType.Twitter, text, postURLEn);
 						}
 				}

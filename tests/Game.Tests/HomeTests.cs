@@ -1,7 +1,10 @@
 // The Home scene: the deck window, changing a deck card, closing the window, the social post, the gacha card.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 public class HomeTests
@@ -55,11 +58,21 @@ public class HomeTests
 	[Fact]
 	public void FirstPostPaysTenGoldThenTheButtonPostsTheCard()
 	{
-		string screen = Play.Run("Home", "wait 0.1\nclick TwitterButton\nclick PostButton\nclick TwitterButton\n", saved: "Gold\t5");
+		string screen = Play.Run("Home", "wait 0.1\nclick TwitterButton\nclick PostButton\n", saved: "Gold\t5");
 		Assert.Contains("> click TwitterButton\nshow TwitterWindow\n", screen);
-		Assert.Matches("> click PostButton\npost Twitter: .*\nGold: \"15\"\nhide TwitterWindow\n> click TwitterButton\npost Twitter: .*\\["
-			+ CardData.CardNameJp[75] + "\\]", screen);
+		Assert.Matches("> click PostButton\npost Twitter: .*\nGold: \"15\"\nhide TwitterWindow\n", screen);
 		Assert.Equal("15", Play.Saved("Gold"));
+
+		// Once paid, both posts name the card, and a normal card after it gets the game's text again.
+		string card = "ウルトラレアカード [" + CardData.CardNameJp[75] + "] ゲット！ #";
+		var objects = (List<GameObject>)typeof(Engine).GetField("objects", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		var social = objects.Find(o => o.name == "SocialWindow").GetComponent<SocialWindow>();
+		Engine.Out = new StringWriter();
+		social.PostTwitter();
+		Assert.StartsWith("post Twitter: " + card, Engine.Out.ToString());
+		Assert.Contains("post Twitter: " + card, Play.More("click TwitterButton"));
+		social.getCardID = 13;
+		Assert.Contains("post Twitter: 己の戦略で勝ち抜け！", Play.More("click TwitterButton"));
 	}
 
 	[Fact]
