@@ -299,7 +299,7 @@ public class EnemyController : MonoBehaviour
         // column (index - 3) holds a card.
         if (CardData.SkillDatas[skillId, 2] == 1)
         {
-            int rebirthPos = 0;
+            int rebirthPos = -1;
             for (int i = 3; i < 6; i++)
             {
                 if (GlobalParam.EnemyCardPos[i] == null)
@@ -308,7 +308,7 @@ public class EnemyController : MonoBehaviour
                     break;
                 }
             }
-            if (GlobalParam.EnemyCardPos[rebirthPos - 3] != null)
+            if (rebirthPos != -1 && GlobalParam.EnemyCardPos[rebirthPos - 3] != null)
             {
                 PickUpCards[pickUpCardPos, 1] = PickUpCards[pickUpCardPos, 1] + 2;
             }
@@ -374,7 +374,7 @@ public class EnemyController : MonoBehaviour
         // +2 if the first empty front slot has a back card behind it.
         if (CardData.SkillDatas[skillId, 0] == 0)
         {
-            int rebirthPos = 0;
+            int rebirthPos = -1;
             for (int i = 3; i < 6; i++)
             {
                 if (GlobalParam.EnemyCardPos[i] == null)
@@ -383,14 +383,14 @@ public class EnemyController : MonoBehaviour
                     break;
                 }
             }
-            if (GlobalParam.EnemyCardPos[rebirthPos - 3] != null)
+            if (rebirthPos != -1 && GlobalParam.EnemyCardPos[rebirthPos - 3] != null)
             {
                 PickUpCards[pickUpCardPos, 1] = PickUpCards[pickUpCardPos, 1] + 2;
             }
         }
         else if (CardData.SkillDatas[skillId, 0] == 1)
         {
-            int rebirthPos = 0;
+            int rebirthPos = -1;
             for (int i = 0; i < 3; i++)
             {
                 if (GlobalParam.EnemyCardPos[i] == null)
@@ -399,7 +399,7 @@ public class EnemyController : MonoBehaviour
                     break;
                 }
             }
-            if (GlobalParam.EnemyCardPos[rebirthPos + 3] != null)
+            if (rebirthPos != -1 && GlobalParam.EnemyCardPos[rebirthPos + 3] != null)
             {
                 PickUpCards[pickUpCardPos, 1] = PickUpCards[pickUpCardPos, 1] + 2;
             }
@@ -747,8 +747,8 @@ public class EnemyController : MonoBehaviour
             }
 
         }
-        MyFrontLifeLate = MyFrontLifeLate / myFrontNum;
-        otherFrontLifeLate = otherFrontLifeLate / otherFrontNum;
+        MyFrontLifeLate = MyFrontLifeLate / Mathf.Max(myFrontNum, 1);
+        otherFrontLifeLate = otherFrontLifeLate / Mathf.Max(otherFrontNum, 1);
 
         for (int i = 3; i < 6; i++)
         {
@@ -774,8 +774,8 @@ public class EnemyController : MonoBehaviour
                 }
             }
         }
-        MyBackLifeLate = MyBackLifeLate / myBackNum;
-        otherBackLifeLate = otherBackLifeLate / otherBackNum;
+        MyBackLifeLate = MyBackLifeLate / Mathf.Max(myBackNum, 1);
+        otherBackLifeLate = otherBackLifeLate / Mathf.Max(otherBackNum, 1);
 
 
     }

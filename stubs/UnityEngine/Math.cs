@@ -37,6 +37,8 @@ namespace UnityEngine
 		public static float Cos(float f) { return (float)System.Math.Cos(f); }
 
 		public static int Min(int a, int b) { return System.Math.Min(a, b); }
+
+		public static int Max(int a, int b) { return System.Math.Max(a, b); }
 	}
 
 	public static class Random
