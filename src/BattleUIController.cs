@@ -224,7 +224,7 @@ public class BattleUIController : MonoBehaviour {
 
 			LifeText.GetComponent<UILabel>().gradientBottom=DownColor[0];
 			
-			LifeText.GetComponent<UILabel>().gradientTop=DownColor[0];
+			LifeText.GetComponent<UILabel>().gradientTop=DownColor[1];
 			
 			LifeText.GetComponent<UILabel>().text = "+" + point.ToString();
 		}

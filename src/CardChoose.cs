@@ -249,6 +249,11 @@ public class CardChoose : MonoBehaviour {
 
 		int type = CardData.CardDatas[cardId,1];
 		
+		//前の召喚カードを0.35秒待たずに有効にしてから入れ替える
+		if(smonCardObj != null)
+		{
+			smonCardObj.GetComponent<ActiveCardController>().ActiveOnFlg = true;
+		}
 		smonCardObj = null;
 		samonCardPos = -1;
 		
@@ -329,6 +334,6 @@ public class CardChoose : MonoBehaviour {
 			
 		tyutorealHand.transform.localScale = new Vector3(1,1,1);
 			
-		tyutorealHand.transform.position = Vector3.zero;
+		tyutorealHand.transform.localPosition = Vector3.zero;
 	}
 }

@@ -96,6 +96,9 @@ public class Result : MonoBehaviour
 		}else{
 			AddExpEndFlg=true;
 			expText.text="MAX";
+			GlobalParam.PlayerExp = NowExp;
+			DataSave();
+			subButton.SetActive(true);
 		}
 	}
 	void DataSave(){
@@ -163,10 +166,10 @@ public class Result : MonoBehaviour
 		int starCount = RankCheck(ScoreCheck());
 		int loopCount=0;
 		int tmpScore=0;
-		do{
+		while(starCount-loopCount>0){
 			loopCount ++;
 			Invoke("ShowStar",loopCount*0.15f);
-		}while(starCount-loopCount>0);
+		}
 		int MissionNum=GlobalParam.MissionID;
 		int tmpNum = MissionNum+1;
 		if (PlayerPrefs.HasKey("MissonCler"+MissionNum)){

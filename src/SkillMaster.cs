@@ -419,11 +419,9 @@ public class SkillMaster: MonoBehaviour {
 						((Component)battleUIController).GetComponent<BattleUIController>().ShakeMasterInfo(side);
 
 						((Component)battleUIController).GetComponent<BattleUIController>().ShowPlayerLifeText(side,attackPoint*-1);
-						battleUIController.ShowEffect(side,6,voicePlayFlg);
 
 
 						soundController.SoundPlay(voicePlayFlg);
-						battleUIController.ShakeMasterInfo(side);
 						effectFlg=true;
 						
 				}
@@ -671,7 +669,7 @@ public class SkillMaster: MonoBehaviour {
 								if(par<CardData.SkillDatas [skillID, 4]*10){
 										obj[loop].GetComponent<ActiveCardController>().nowAttackTime+=stanPoint;
 										battleUIController.ShowEffect(side,loop,CardData.SkillDatas [skillID, 5]);
-										obj[loop].GetComponent<CardView>().ViewTime(0);
+										obj[loop].GetComponent<CardView>().ViewTime(obj[loop].GetComponent<ActiveCardController>().nowAttackTime);
 										((Component)battleUIController).GetComponent<BattleUIController>().ShowSkillText(obj[loop],skillID);
 										effectFlg=true;
 								}
