@@ -252,7 +252,7 @@ public class CardChoose : MonoBehaviour {
 		//前の召喚カードを0.35秒待たずに有効にしてから入れ替える
 		if(smonCardObj != null)
 		{
-			smonCardObj.GetComponent<ActiveCardController>().ActiveOnFlg = true;
+			InsartCardObj();
 		}
 		smonCardObj = null;
 		samonCardPos = -1;

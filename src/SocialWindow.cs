@@ -51,6 +51,7 @@ public class SocialWindow : MonoBehaviour
 						// Column 0 of CardDatas holds the rarity. Only 2 and 3 produce a card
 						// text.
 						int rare = CardData.CardDatas [getCardID, 0];
+						text = GlobalParam.langage == 0 ? postTextJp : postTextEn;
 					
 						switch (rare) {
 						case 2:
@@ -73,10 +74,10 @@ public class SocialWindow : MonoBehaviour
 								break;
 						}
 						if (GlobalParam.langage == 0) {
-								text = (rare == 2 || rare == 3 ? text : postTextJp) + postHushJP;
+								text = text + postHushJP;
 								SocialConector.PostMessage (SocialConector.ServiceType.Twitter, text, postURL);
 						} else {
-								text = (rare == 2 || rare == 3 ? text : postTextEn) + postHushEN;
+								text = text + postHushEN;
 								SocialConector.PostMessage (SocialConector.ServiceType.Twitter, text, postURLEn);
 						}
 		
@@ -97,6 +98,8 @@ public class SocialWindow : MonoBehaviour
 								cardName = CardData.CardNameEn [getCardID];
 						}
 						int rare = CardData.CardDatas [getCardID, 0];
+						// レア以外はゲームの紹介文を投稿する
+						text = GlobalParam.langage == 0 ? postTextJp : postTextEn;
 			
 						switch (rare) {
 						case 2:
@@ -118,10 +121,10 @@ public class SocialWindow : MonoBehaviour
 								break;
 						}
 						if (GlobalParam.langage == 0) {
-								text = (rare == 2 || rare == 3 ? text : postTextJp) + postHushJP;
+								text = text + postHushJP;
 								SocialConector.PostMessage (SocialConector.ServiceType.Twitter, text, postURL);
 						} else {
-								text = (rare == 2 || rare == 3 ? text : postTextEn) + postHushEN;
+								text = text + postHushEN;
 								SocialConector.PostMessage (SocialConector.ServiceType.Twitter, text, postURLEn);
 						}
 				}
