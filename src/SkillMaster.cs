@@ -390,7 +390,7 @@ public class SkillMaster: MonoBehaviour {
 								GlobalParam.EnemyNowLife+=healPoint;
 								effectFlg=true;
 						}
-						((Component)battleUIController).GetComponent<BattleUIController>().ShowPlayerLifeText(side,healPoint);
+						battleUIController.ShowPlayerLifeText(side,healPoint);
 						battleUIController.ShowEffect(side,6,CardData.SkillDatas [skillID, 5]);
 				}
 				return effectFlg;
@@ -415,10 +415,10 @@ public class SkillMaster: MonoBehaviour {
 						}else{
 								GlobalParam.EnemyNowLife-=attackPoint;
 						}
-						((Component)battleUIController).GetComponent<BattleUIController>().ShowEffect(side,6,voicePlayFlg);
-						((Component)battleUIController).GetComponent<BattleUIController>().ShakeMasterInfo(side);
+						battleUIController.ShowEffect(side,6,voicePlayFlg);
+						battleUIController.ShakeMasterInfo(side);
 
-						((Component)battleUIController).GetComponent<BattleUIController>().ShowPlayerLifeText(side,attackPoint*-1);
+						battleUIController.ShowPlayerLifeText(side,attackPoint*-1);
 
 
 						soundController.SoundPlay(voicePlayFlg);
@@ -437,7 +437,7 @@ public class SkillMaster: MonoBehaviour {
 									obj[loop].GetComponent<ActiveCardController>().nowAT=20;
 								}
 								obj[loop].GetComponent<CardView>().ViewAT(obj[loop].GetComponent<ActiveCardController>().nowAT);
-								((Component)battleUIController).GetComponent<BattleUIController>().ShowATText(obj[loop],upPoint);
+								battleUIController.ShowATText(obj[loop],upPoint);
 								battleUIController.ShowEffect(side,loop,CardData.SkillDatas [skillID, 5]);
 			
 								effectFlg=true;
@@ -457,7 +457,7 @@ public class SkillMaster: MonoBehaviour {
 								}
 								obj[loop].GetComponent<CardView>().ViewAT(obj[loop].GetComponent<ActiveCardController>().nowAT);
 								int power=downPoint*-1;
-								((Component)battleUIController).GetComponent<BattleUIController>().ShowATText(obj[loop],power);
+								battleUIController.ShowATText(obj[loop],power);
 								battleUIController.ShowEffect(side,loop,CardData.SkillDatas [skillID, 5]);
 				
 								effectFlg=true;
@@ -670,7 +670,7 @@ public class SkillMaster: MonoBehaviour {
 										obj[loop].GetComponent<ActiveCardController>().nowAttackTime+=stanPoint;
 										battleUIController.ShowEffect(side,loop,CardData.SkillDatas [skillID, 5]);
 										obj[loop].GetComponent<CardView>().ViewTime(obj[loop].GetComponent<ActiveCardController>().nowAttackTime);
-										((Component)battleUIController).GetComponent<BattleUIController>().ShowSkillText(obj[loop],skillID);
+										battleUIController.ShowSkillText(obj[loop],skillID);
 										effectFlg=true;
 								}
 						}
