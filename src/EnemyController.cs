@@ -294,7 +294,6 @@ public class EnemyController : MonoBehaviour
     //回復系
     void HealSkillRating(int skillId, int pickUpCardPos)
     {
-        bool otherFlg = false;
         // Mode 1: find the first empty back slot (3-5). Add +2 if the front slot in the same
         // column (index - 3) holds a card.
         if (CardData.SkillDatas[skillId, 2] == 1)
@@ -782,7 +781,6 @@ public class EnemyController : MonoBehaviour
     //絞り込んだカードからランダムに一枚ピックアップ
     void CardPickUp()
     {
-        int random = 0;
         int t1 = -1;
         int t2 = -1;
         // All 10 rows go in, empty ones too (id -1, rating -1). They are then sorted by rating,

@@ -518,7 +518,6 @@ public class SkillMaster: MonoBehaviour {
 				bool effectFlg=false;
 				for(int loop=0;loop<6;loop++){
 						if(obj[loop]!=null){
-								int oldTime =obj[loop].GetComponent<ActiveCardController>().nowAttackTime;
 								obj[loop].GetComponent<ActiveCardController>().nowAttackTime-=upPoint;
 								
 								if(obj[loop].GetComponent<ActiveCardController>().nowAttackTime<0){
