@@ -166,41 +166,41 @@ public class EnemyController : MonoBehaviour
         {
             if (PickUpCards[i, 0] != -1)
             {
-                int skillId1 = CardData.CardDatas[PickUpCards[i, 0], 5];
-                switch (CardData.SkillDatas[skillId1, 3])
+                int skillId = CardData.CardDatas[PickUpCards[i, 0], 5];
+                switch (CardData.SkillDatas[skillId, 3])
                 {
                     case 0:
-                        HealSkillRating(skillId1, i);
+                        HealSkillRating(skillId, i);
                         break;
                     case 1:
-                        AttackSkillRating(skillId1, i);
+                        AttackSkillRating(skillId, i);
                         break;
                     case 2:
-                        ATUPRating(skillId1, i);
+                        ATUPRating(skillId, i);
                         break;
                     case 3:
-                        ATDownSkillRating(skillId1, i);
+                        ATDownSkillRating(skillId, i);
                         break;
                     case 4:
-                        MAXHPUPRationg(skillId1, i);
+                        MAXHPUPRationg(skillId, i);
                         break;
                     case 5:
-                        AttackSkillRating(skillId1, i);
+                        AttackSkillRating(skillId, i);
                         break;
                     case 6:
-                        SpeedUpSkillRating(skillId1, i);
+                        SpeedUpSkillRating(skillId, i);
                         break;
                     case 7:
-                        SpeedDownSkillRating(skillId1, i);
+                        SpeedDownSkillRating(skillId, i);
                         break;
                     case 8:
-                        CostChageUpSkillRating(skillId1, i);
+                        CostChageUpSkillRating(skillId, i);
                         break;
                     case 9:
-                        CostChageDownSkillRating(skillId1, i);
+                        CostChageDownSkillRating(skillId, i);
                         break;
                     case 14:
-                        CostAddSkill(skillId1, i);
+                        CostAddSkill(skillId, i);
                         break;
                 }
             }
@@ -737,11 +737,11 @@ public class EnemyController : MonoBehaviour
             if (GlobalParam.PlayerCardPos[i] != null)
             {
                 otherFrontNum++;
-                int otherlateLifeLate = (GlobalParam.PlayerCardPos[i].GetComponent<ActiveCardController>().MaxLife
+                int otherLateLife = (GlobalParam.PlayerCardPos[i].GetComponent<ActiveCardController>().MaxLife
                     - GlobalParam.PlayerCardPos[i].GetComponent<ActiveCardController>().nowLife);
-                if (otherlateLifeLate > 0)
+                if (otherLateLife > 0)
                 {
-                    otherFrontLifeLate = otherFrontLifeLate + otherlateLifeLate;
+                    otherFrontLifeLate = otherFrontLifeLate + otherLateLife;
                 }
             }
 
@@ -765,11 +765,11 @@ public class EnemyController : MonoBehaviour
             if (GlobalParam.PlayerCardPos[i] != null)
             {
                 otherBackNum++;
-                int otherlateLifeLate = (GlobalParam.PlayerCardPos[i].GetComponent<ActiveCardController>().MaxLife
+                int otherLateLife = (GlobalParam.PlayerCardPos[i].GetComponent<ActiveCardController>().MaxLife
                     - GlobalParam.PlayerCardPos[i].GetComponent<ActiveCardController>().nowLife);
-                if (otherlateLifeLate > 0)
+                if (otherLateLife > 0)
                 {
-                    otherBackLifeLate = otherBackLifeLate + otherlateLifeLate;
+                    otherBackLifeLate = otherBackLifeLate + otherLateLife;
                 }
             }
         }
@@ -781,8 +781,8 @@ public class EnemyController : MonoBehaviour
     //絞り込んだカードからランダムに一枚ピックアップ
     void CardPickUp()
     {
-        int t1 = -1;
-        int t2 = -1;
+        int cardId = -1;
+        int deckNum = -1;
         // All 10 rows go in, empty ones too (id -1, rating -1). They are then sorted by rating,
         // highest first.
         DataList.Clear();
@@ -815,8 +815,8 @@ public class EnemyController : MonoBehaviour
                 addRange = addRange + RandJugeRate[i];
                 if (addRange > ran)
                 {
-                    t1 = DataList[i].ID;
-                    t2 = DataList[i].DECKNUM;
+                    cardId = DataList[i].ID;
+                    deckNum = DataList[i].DECKNUM;
                     break;
                 }
             }
@@ -834,8 +834,8 @@ public class EnemyController : MonoBehaviour
                     {
                         optionNum = 0;
                     }
-                    t1 = DataList[optionNum].ID;
-                    t2 = DataList[optionNum].DECKNUM;
+                    cardId = DataList[optionNum].ID;
+                    deckNum = DataList[optionNum].DECKNUM;
                     break;
                 }
             }
@@ -843,13 +843,13 @@ public class EnemyController : MonoBehaviour
         }
         else if (UseCardCount == 9)
         {
-            t1 = DataList[0].ID;
-            t2 = DataList[0].DECKNUM;
+            cardId = DataList[0].ID;
+            deckNum = DataList[0].DECKNUM;
             
         }
-        if (t1 != -1)
+        if (cardId != -1)
         {
-            SamonCard(t1, t2);
+            SamonCard(cardId, deckNum);
         }
         UseCardCount = 0;
 

@@ -409,19 +409,19 @@ public class SkillMaster: MonoBehaviour {
 						}
 				}
 				}else{
-						int voicePlayFlg= CardData.SkillDatas [skillID, 5];
+						int effectId= CardData.SkillDatas [skillID, 5];
 						if(side=="Player"){
 								GlobalParam.PlayerNowLife-=attackPoint;
 						}else{
 								GlobalParam.EnemyNowLife-=attackPoint;
 						}
-						battleUIController.ShowEffect(side,6,voicePlayFlg);
+						battleUIController.ShowEffect(side,6,effectId);
 						battleUIController.ShakeMasterInfo(side);
 
 						battleUIController.ShowPlayerLifeText(side,attackPoint*-1);
 
 
-						soundController.SoundPlay(voicePlayFlg);
+						soundController.SoundPlay(effectId);
 						effectFlg=true;
 						
 				}
