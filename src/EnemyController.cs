@@ -938,9 +938,9 @@ public class EnemyController : MonoBehaviour
     void GetEnemyState()
     {
         // Mission row: column 0 gives the enemy index and column 1 the deck index.
-        int missionNum = EnemyData.MissionData[GlobalParam.MissionID, 0];
+        int enemyLB = EnemyData.MissionData[GlobalParam.MissionID, 0];
         int deckNum = EnemyData.MissionData[GlobalParam.MissionID, 1];
-        AItype = EnemyData.EnemyState[missionNum, 2];
+        AItype = EnemyData.EnemyState[enemyLB, 2];
         AILebel = EnemyData.AIState[AItype, 0];
         int sample = 0;
 
